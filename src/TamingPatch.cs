@@ -13,6 +13,7 @@ namespace TameAnywhere
         private const string LastTickKey = "TA_LastTick";
 
         private const double MinGapSeconds = 4.0;
+        private const double TickSeconds = 3.0;
         private static bool _errorLogged;
 
         // Tameable.Tame() ist non-public; fehlt die Methode, wird direkt SetTamed gesetzt.
@@ -74,6 +75,8 @@ namespace TameAnywhere
             // Gaps up to 4 s count as a regular tick and only move the baseline.
             if (gap > MinGapSeconds)
             {
+                // While fed, the game's own tick takes off the current interval itself.
+                if (!fedExpired) gap -= TickSeconds;
                 // A missing key starts from the full m_tamingTime.
                 float left = zdo.GetFloat(ZDOVars.s_tameTimeLeft, tameable.m_tamingTime) - (float)gap;
                 zdo.Set(ZDOVars.s_tameTimeLeft, left);

@@ -27,7 +27,7 @@ namespace TameAnywhere
         [Fact]
         public void AwakePatchesTamingUpdateAndOnDestroyRemovesThePatch()
         {
-            Assert.Contains("20 s: 40 s left", Run("60 30 20"));
+            Assert.Contains("20 s: 43 s left", Run("60 30 20"));
             Assert.False(Harmony.HasAnyPatches(Plugin.Guid));
         }
 
@@ -36,17 +36,17 @@ namespace TameAnywhere
         {
             var output = Run("60 30 3 6 20 100 200");
             Assert.Contains("6 s: 60 s left", output);
-            Assert.Contains("20 s: 46 s left", output);
-            Assert.Contains("100 s: 36 s left", output);
-            Assert.Contains("200 s: 36 s left", output);
+            Assert.Contains("20 s: 49 s left", output);
+            Assert.Contains("100 s: 39 s left", output);
+            Assert.Contains("200 s: 39 s left", output);
         }
 
         [Fact]
         public void CatchUpThatLeavesNoTimeTamesAndATamedCreatureIsLeftAlone()
         {
             var output = Run("10 30 25 40");
-            Assert.Contains("25 s: -15 s left, tamed: True", output);
-            Assert.Contains("40 s: -15 s left", output);
+            Assert.Contains("25 s: -12 s left, tamed: True", output);
+            Assert.Contains("40 s: -12 s left", output);
         }
 
         [Fact]
